@@ -13,6 +13,7 @@ namespace _367268_TabControlSample
     {
         TabViewModel selectedTab;
         private ObservableCollection<TabViewModel> tabs;
+        private int lastTabNumber;
 
         public TabViewModel SelectedTab
         {
@@ -52,9 +53,11 @@ namespace _367268_TabControlSample
             {
                 if (this.tabs != value)
                 {
-                    // A collection assigned here gets no change handler, so its tabs' Remove
-                    // events are not subscribed.
+                    // An assigned collection gets the same handling as the lazily made one, for the
+                    // tabs it holds as for those added later.
                     this.tabs = value;
+                    this.tabs.CollectionChanged += this.OnTabsCollectionChanged;
+                    this.OnTabsCollectionChanged(value, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, value));
                     this.OnPropertyChanged("Tabs");
                 }
             }
@@ -77,7 +80,7 @@ namespace _367268_TabControlSample
             switch (e.Action)
             {
                 // Subscribing on Add and unsubscribing on Remove keeps removed tabs from holding
-                // this handler.
+                // this handler; Replace does both.
                 case NotifyCollectionChangedAction.Add:
                     foreach (TabViewModel item in e.NewItems)
                     {
@@ -90,9 +93,14 @@ namespace _367268_TabControlSample
                         item.Remove -= this.OnItemRemove;
                     }
                     break;
-                // Reset and Replace do not touch subscriptions, so Clear leaves handlers attached.
-                case NotifyCollectionChangedAction.Reset:
                 case NotifyCollectionChangedAction.Replace:
+                    foreach (TabViewModel item in e.OldItems)
+                    {
+                        item.Remove -= this.OnItemRemove;
+                    }
+                    goto case NotifyCollectionChangedAction.Add;
+                // Reset carries no old items, so Clear leaves handlers attached.
+                case NotifyCollectionChangedAction.Reset:
                 default:
                     break;
             }
@@ -125,10 +133,9 @@ namespace _367268_TabControlSample
 
         private TabViewModel CreateNewItem()
         {
-            // Header numbers come from the current count, so after removals a new header can
-            // repeat an existing one, e.g. removing "Item 2" of three and adding gives a second
-            // "Item 3".
-            string tabHeader = "Item " + (this.Tabs.Count + 1);
+            // Numbers go on from the last one given, so after removals a new header repeats none
+            // given before.
+            string tabHeader = "Item " + (++this.lastTabNumber);
 
             return new TabViewModel()
             {
